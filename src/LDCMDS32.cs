@@ -1056,12 +1056,12 @@ namespace FireWorksSimulator
 
         /// <summary>
         /// Unmanaged image of one projection zone, read and written whole by ReadProjectionZone and
-        /// WriteProjectionZone. Every field sits at a fixed byte offset, and the struct is fixed at
-        /// 21400 bytes. The last array starts at 17304 and holds 4096 bytes, so 17304 + 4096 =
-        /// 21400 ends exactly at Size. Moving or resizing a field shifts everything the library
-        /// reads after it.
+        /// WriteProjectionZone. The fields are laid out in order on 4-byte packing, so each one
+        /// lands at the byte offset its comment gives, and the struct is fixed at 21400 bytes. The
+        /// last array starts at 17304 and holds 4096 bytes, so 17304 + 4096 = 21400 ends exactly
+        /// at Size. Moving or resizing a field shifts everything the library reads after it.
         /// </summary>
-        [StructLayout(LayoutKind.Explicit, Size = 21400)]
+        [StructLayout(LayoutKind.Sequential, Pack = 4, Size = 21400)]
         public struct ProjectionZone
         {               // ProjectionZone
             // Offset Hex OffsetDec Size (bytes) Description-----------------------------------------------------
@@ -1071,12 +1071,12 @@ namespace FireWorksSimulator
             // 0C 12 4 XPosition - X position (displacement added to X coordinates before sending to projector)
             // 10 16 4 YPosition - Y position (displacement added to Y coordinates before sending to projector)
             // 14 20 4 ZRotation - Clockwise (negative = counterclockwise) rotation around the center of the display
-            [FieldOffset(0)] public int Scanner;
-            [FieldOffset(4)] public int XSize;
-            [FieldOffset(8)] public int YSize;
-            [FieldOffset(12)] public int XPosition;
-            [FieldOffset(16)] public int YPosition;
-            [FieldOffset(20)] public int ZRotation;
+            public int Scanner;
+            public int XSize;
+            public int YSize;
+            public int XPosition;
+            public int YPosition;
+            public int ZRotation;
             // 18 24 4 XLinearity - X vs. X linearity (axis curvature) correction
             // 1C 28 4 YLinearity - Y vs. Y linearity (axis curvature) correction
             // 20 32 4 XKeystone - Y vs. X keystone (positive = left vertical wide) correction
@@ -1113,37 +1113,37 @@ namespace FireWorksSimulator
             // 88 136 4 PreviewWindowMirrorXOutput
             // 08C 140 4 PreviewWindowMirrorXPosition - from zero (which is laser window left) to 2048 (which is laser window right).
             // 090 144 4 PreviewWindowShowAsBeamsFlag
-            [FieldOffset(24)] public int XLinearity;
-            [FieldOffset(28)] public int YLinearity;
-            [FieldOffset(32)] public int XKeystone;
-            [FieldOffset(36)] public int YKeystone;
-            [FieldOffset(40)] public int XPincussion;
-            [FieldOffset(44)] public int YPincussion;
-            [FieldOffset(48)] public int XPincussionOffset;
-            [FieldOffset(52)] public int YPincussionOffset;
-            [FieldOffset(56)] public int XBow;
-            [FieldOffset(60)] public int YBow;
-            [FieldOffset(64)] public int XBowOffset;
-            [FieldOffset(68)] public int YBowOffset;
-            [FieldOffset(72)] public int XShear;
-            [FieldOffset(76)] public int YShear;
-            [FieldOffset(80)] public int XSymmetry;
-            [FieldOffset(84)] public int YSymmetry;
-            [FieldOffset(88)] public int XSymmetryOffset;
-            [FieldOffset(92)] public int YSymmetryOffset;
-            [FieldOffset(96)] public int NoMinimumPoints;
-            [FieldOffset(100)] public int AllowManipulationsFlag;
-            [FieldOffset(104)] public int AllowMasterResizeFlag;
-            [FieldOffset(108)] public int UseGeometricCorrectionData;
-            [FieldOffset(112)] public int PreviewWindowXSize;
-            [FieldOffset(116)] public int PreviewWindowYSize;
-            [FieldOffset(120)] public int PreviewWindowXPosition;
-            [FieldOffset(124)] public int PreviewWindowYPosition;
-            [FieldOffset(128)] public int PreviewWindowXProjectorPosition;
-            [FieldOffset(132)] public int PreviewWindowYProjectorPosition;
-            [FieldOffset(136)] public int PreviewWindowMirrorXOutput;
-            [FieldOffset(140)] public int PreviewWindowMirrorXPosition;
-            [FieldOffset(144)] public int PreviewWindowShowAsBeamsFlag;
+            public int XLinearity;
+            public int YLinearity;
+            public int XKeystone;
+            public int YKeystone;
+            public int XPincussion;
+            public int YPincussion;
+            public int XPincussionOffset;
+            public int YPincussionOffset;
+            public int XBow;
+            public int YBow;
+            public int XBowOffset;
+            public int YBowOffset;
+            public int XShear;
+            public int YShear;
+            public int XSymmetry;
+            public int YSymmetry;
+            public int XSymmetryOffset;
+            public int YSymmetryOffset;
+            public int NoMinimumPoints;
+            public int AllowManipulationsFlag;
+            public int AllowMasterResizeFlag;
+            public int UseGeometricCorrectionData;
+            public int PreviewWindowXSize;
+            public int PreviewWindowYSize;
+            public int PreviewWindowXPosition;
+            public int PreviewWindowYPosition;
+            public int PreviewWindowXProjectorPosition;
+            public int PreviewWindowYProjectorPosition;
+            public int PreviewWindowMirrorXOutput;
+            public int PreviewWindowMirrorXPosition;
+            public int PreviewWindowShowAsBeamsFlag;
             // 094 148 4 ScannerOptimizer - 0=OFF, non-zero=value of ScannerOptimizeThreshold+1
             // 098 152 4 UseProtectionData - 0=OFF (don't use protection data) non-zero=use protection data
             // 09C 156 4 PreviewWindowBeamDiameter
@@ -1152,32 +1152,28 @@ namespace FireWorksSimulator
             // 0A8 168 4 PreviewGauzeSizeX100 (actual size times 100)
             // 0AC 172 4 PreviewFogFrontBrightness(0-255)
             // 0B0 176 4 PreviewFogRearBrightness(0-255)
-            [FieldOffset(148)] public int ScannerOptimizer;
-            [FieldOffset(152)] public int UseProtectionData;
-            [FieldOffset(156)] public int PreviewWindowBeamDiameter;
-            [FieldOffset(160)] public int PreviewTextureScrollSpeed;
-            [FieldOffset(164)] public int PreviewTextureIntensity;
-            [FieldOffset(168)] public int PreviewGauzeSizeX100;
-            [FieldOffset(172)] public int PreviewFogFrontBrightness;
-            [FieldOffset(176)] public int PreviewFogRearBrightness;
+            public int ScannerOptimizer;
+            public int UseProtectionData;
+            public int PreviewWindowBeamDiameter;
+            public int PreviewTextureScrollSpeed;
+            public int PreviewTextureIntensity;
+            public int PreviewGauzeSizeX100;
+            public int PreviewFogFrontBrightness;
+            public int PreviewFogRearBrightness;
             // 0B4 180 24-Array: Name1(24) - Null-terminated characters (24 byte array)
-            [FieldOffset(180)]
             [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 24)]
             public byte[] Name1;
             // 0CC 204 4 DMXShutterChannel - DMX Channel used for external shutter control (if any; 0=none)
-            [FieldOffset(204)] public int DMXShutterChannel;
+            public int DMXShutterChannel;
             // 0D0 208 196 Reserved196 - reserved space to prevent upward compatibility problem
-            [FieldOffset(208)]
             [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 196)]
             public byte[] Reserved196;
 
             // 194 404 8450   GeometricCorrectionData(8450) - Projection zone geometric correction (8450 2-byte array coordinates)
-            [FieldOffset(404)]
             [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 8450, ArraySubType=System.Runtime.InteropServices.UnmanagedType.I2)]
-            public byte[] GeometricCorrectionData;
+            public short[] GeometricCorrectionData;
 
             // 4398 17304 4096 ProtectionZoneData(4096) - Frame Protection Zone data (4096 1-byte values or coordinates)
-            [FieldOffset(17304)]
             [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 4096)]
             public byte[] ProtectionZoneData;
             // 5398 21400 (fence post)
@@ -1190,7 +1186,7 @@ namespace FireWorksSimulator
                 // four arrays null until this runs.
                 Name1 = new byte[24];
                 Reserved196 = new byte[196];
-                GeometricCorrectionData = new byte[8450];
+                GeometricCorrectionData = new short[8450];
                 ProtectionZoneData = new byte[4096];
             }
         }
