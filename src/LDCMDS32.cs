@@ -628,8 +628,8 @@ namespace FireWorksSimulator
         /// <summary>
         /// Maps the shared Status code to a user message. 0 and -11 through -16 return at once.
         /// Several codes (-201, -501, -502, -530 to -533, -539) also return without any dialog.
-        /// Some paths show a MessageBox with the text built here; others only go through the exit
-        /// and beep prompts.
+        /// The other paths show a MessageBox; the board-error paths show the text built here before
+        /// the exit and beep prompts.
         /// </summary>
         public static void CheckStatus()
         {
@@ -671,6 +671,7 @@ namespace FireWorksSimulator
                     message += "The QM2000 may have come loose in its socket, or another board ";
                     message += "may now be causing address conflicts.";
                     title = "CheckStatus: QM2000 FIFO read error";
+                    System.Windows.Forms.MessageBox.Show(message, title, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     // The exit prompt may end the process here through Environment.Exit, so
                     // nothing after it in this case is guaranteed to run.
                     DoYouWantToExit();
@@ -681,6 +682,7 @@ namespace FireWorksSimulator
                     message += "(or other boards have started causing address conflicts, ";
                     message += "or the QM board became loosened in its socket). ";
                     title = "CheckStatus: QM software error";
+                    System.Windows.Forms.MessageBox.Show(message, title, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     DoYouWantToExit();
                     return;
                 case -101:
@@ -829,6 +831,7 @@ namespace FireWorksSimulator
                     message += "No QM board installed (or possible address conflict ";
                     message += "with other boards). ";
                     title = "CheckStatus: QM Not Present";
+                    System.Windows.Forms.MessageBox.Show(message, title, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     DoYouWantToExit();
                     // The beep prompt runs only if the user chose not to exit in the prompt just
                     // before it.
@@ -841,6 +844,7 @@ namespace FireWorksSimulator
                     message += "There may be an address conflict with another board ";
                     message += "(or the QM may not be installed). ";
                     title = "CheckStatus: QM Address Conflict";
+                    System.Windows.Forms.MessageBox.Show(message, title, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     DoYouWantToExit();
                     DoYouWantToTurnOffBeeps();
                     SetWorkingScanners(0);
@@ -848,6 +852,7 @@ namespace FireWorksSimulator
                 case -1003:
                     message += "QM2000 initialization problem detected. ";
                     title = "CheckStatus:QM Address Conflict";
+                    System.Windows.Forms.MessageBox.Show(message, title, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     DoYouWantToExit();
                     DoYouWantToTurnOffBeeps();
                     SetWorkingScanners(0);
@@ -858,6 +863,7 @@ namespace FireWorksSimulator
                     IsUserIgnoringQM32Errors();
                     message += "Invalid command sent to QM. Possible QM hardware trouble.";
                     title = "CheckStatus: Null Command Error";
+                    System.Windows.Forms.MessageBox.Show(message, title, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     DoYouWantToExit();
                     DoYouWantToTurnOffBeeps();
                     return;
@@ -866,6 +872,7 @@ namespace FireWorksSimulator
                     message += "Bad command reported. Could be QM hardware trouble, or that the files ";
                     message += "LD2000.DLL and LD2000.QMS are mismatched (from different releases).";
                     title = "CheckStatus: Bad Command Error";
+                    System.Windows.Forms.MessageBox.Show(message, title, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     DoYouWantToExit();
                     DoYouWantToTurnOffBeeps();
                     return;
@@ -873,6 +880,7 @@ namespace FireWorksSimulator
                     IsUserIgnoringQM32Errors();
                     message += "Error when autoloading QM startup code.";
                     title = "CheckStatus: Bad Download Error";
+                    System.Windows.Forms.MessageBox.Show(message, title, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     DoYouWantToExit();
                     DoYouWantToTurnOffBeeps();
                     return;
@@ -880,6 +888,7 @@ namespace FireWorksSimulator
                     IsUserIgnoringQM32Errors();
                     message += "Checksum error reported after downloading QM startup code.";
                     title = "CheckStatus: Bad Checksum Error";
+                    System.Windows.Forms.MessageBox.Show(message, title, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     DoYouWantToExit();
                     DoYouWantToTurnOffBeeps();
                     return;
@@ -888,6 +897,7 @@ namespace FireWorksSimulator
                     message += "QM expected different number of command arguments. ";
                     message += "Could be that the files LD2000.DLL and LD2000.QMS are mismatched (from different releases).";
                     title = "CheckStatus: Insufficient Operand Error";
+                    System.Windows.Forms.MessageBox.Show(message, title, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     DoYouWantToExit();
                     DoYouWantToTurnOffBeeps();
                     return;
@@ -896,6 +906,7 @@ namespace FireWorksSimulator
                     message += "RAM code on QM2000 has failed a memory check. ";
                     message += "Check that chips are secure and that board is properly inserted.";
                     title = "CheckStatus: DRAM Test Failed.";
+                    System.Windows.Forms.MessageBox.Show(message, title, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     DoYouWantToExit();
                     DoYouWantToTurnOffBeeps();
                     return;
@@ -904,6 +915,7 @@ namespace FireWorksSimulator
                     message += "ROM code on QM2000 has failed a check. ";
                     message += "Check that chips are secure and that board is properly inserted.";
                     title = "CheckStatus: ROM Test Failed.";
+                    System.Windows.Forms.MessageBox.Show(message, title, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     DoYouWantToExit();
                     DoYouWantToTurnOffBeeps();
                     return;
@@ -912,12 +924,14 @@ namespace FireWorksSimulator
                     message += "QM operating software violation (divide by zero, etc.). ";
                     message += "Please try to duplicate, then report this to Pangolin.";
                     title = "CheckStatus: Guru Meditation Error.";
+                    System.Windows.Forms.MessageBox.Show(message, title, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     DoYouWantToExit();
                     DoYouWantToTurnOffBeeps();
                     return;
                 default:
                     message += "Unknown type of error in LD/CheckStatus. Please report error number to Pangolin.";
                     title = "CheckStatus: Unknown Error Number";
+                    System.Windows.Forms.MessageBox.Show(message, title, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     DoYouWantToExit();
                     DoYouWantToTurnOffBeeps();
                     return;
