@@ -367,7 +367,7 @@ namespace FireWorksSimulator
         [DllImport(LdDll, ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
         public static extern void SaveLFile(string dirfilename, string filenote, ref int savefromfr, ref int savetofr, ref int saveformat, string password, ref int Status);
         [DllImport(LdDll, ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-        public static extern void ReadFileInfo(string dirfilename, string filenote, ref int numberofdiskframes, ref int openformat, string password, ref int Status);
+        public static extern void ReadFileInfo(string dirfilename, System.Text.StringBuilder filenote, ref int numberofdiskframes, ref int openformat, string password, ref int Status);
         [DllImport(LdDll, ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
         public static extern void LoadPalette(string palfilename, ref int Status);
         [DllImport(LdDll, ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
@@ -615,13 +615,13 @@ namespace FireWorksSimulator
         [DllImport("kernel32", EntryPoint = "GetPrivateProfileIntA", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
         public static extern int GetPrivateProfileInt(string lpApplicationName, string lpKeyName, int nDefault, string lpFileName);
         [DllImport("kernel32", EntryPoint = "GetPrivateProfileStringA", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-        public static extern int GetPrivateProfileString(string lpApplicationName, string lpKeyName, string lpDefault, string lpReturnedString, int nSize, string lpFileName);
+        public static extern int GetPrivateProfileString(string lpApplicationName, string lpKeyName, string lpDefault, System.Text.StringBuilder lpReturnedString, int nSize, string lpFileName);
         [DllImport("kernel32", EntryPoint = "WritePrivateProfileStringA", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
         public static extern int WritePrivateProfileString(string lpApplicationName, string lpKeyName, string lpString, string lpFileName);
         [DllImport("kernel32", EntryPoint = "GetWindowsDirectoryA", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-        public static extern int GetWindowsDirectory(string lpBuffer, int nSize);
+        public static extern int GetWindowsDirectory(System.Text.StringBuilder lpBuffer, int nSize);
         [DllImport("kernel32", EntryPoint = "GetSystemDirectoryA", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-        public static extern int GetSystemDirectory(string lpBuffer, int nSize);
+        public static extern int GetSystemDirectory(System.Text.StringBuilder lpBuffer, int nSize);
         [DllImport("user32", EntryPoint = "SetWindowPos", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
         public static extern int SetWindowPos(int hwnd, int hWndInsertAfter, int X, int Y, int cx, int cy, int wFlags);
 
