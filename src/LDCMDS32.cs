@@ -1018,14 +1018,10 @@ namespace FireWorksSimulator
             ResizePointsActive(frompt, topt, XresizePct, YresizePct, ZresizePct, XresizeCtr, YresizeCtr, ZresizeCtr, mask, ref activearray);
         }
 
-        /// <summary>
-        /// The parameter names reuse the resize names, but the values are forwarded in order as the
-        /// rotate arguments.
-        /// </summary>
-        public static void RotatePoints(int frompt, int topt, float XresizePct, float YresizePct, float ZresizePct, int XresizeCtr, int YresizeCtr, int ZresizeCtr, int mask)
+        public static void RotatePoints(int frompt, int topt, float XrotatePct, float YrotatePct, float ZrotatePct, int XrotateCtr, int YrotateCtr, int ZrotateCtr, int mask)
         {
             int activearray = 0;
-            RotatePointsActive(frompt, topt, XresizePct, YresizePct, ZresizePct, XresizeCtr, YresizeCtr, ZresizeCtr, mask, ref activearray);
+            RotatePointsActive(frompt, topt, XrotatePct, YrotatePct, ZrotatePct, XrotateCtr, YrotateCtr, ZrotateCtr, mask, ref activearray);
         }
 
         /// <summary>
